@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -1263,6 +1267,578 @@ namespace Starksoft.FreeFTP
             return (FtpContext)GetRootNode(tvRemote.SelectedNode).Tag;
         }
 
+        /// <summary>
+        /// Enables the remote controls only with a connection open and nothing running.
+        /// </summary>
+        private void RemoteToggle(bool enabled)
+        {
+            bool on = enabled && tvRemote.Nodes.Count > 0;
+            tvRemote.Enabled = gvRemote.Enabled = btnUpload.Enabled = btnDownload.Enabled = on;
+            tsbtnRefresh.Enabled = tsbtnRemoteDirUp.Enabled = on;
+            tscbRemoteFileTransferType.Enabled = tscbRemoteFileMode.Enabled = on;
+
+            // Something can run once a client exists, or while OpenFtp starts one (it toggles off
+            // only with a site named).
+            tsbtnStop.Enabled = !enabled && (_ftp != null || tscbProfiles.Text.Length > 0);
+        }
+
+        /// <summary>
+        /// Enables the editor only with a file loaded in it whose connection is still open.
+        /// </summary>
+        private void EditorToggle(bool enabled)
+        {
+            bool on = enabled && lblEditorFileName.Text.Length > 0
+                && _editFtpContext != null && _editFtpContext.Ftp.IsConnected;
+            rtbEditor.Enabled = btnEditorSave.Enabled = btnEditorCut.Enabled = btnEditorCopy.Enabled = on;
+            btnEditorPaste.Enabled = btnEditorUndo.Enabled = btnEditorRedo.Enabled = btnEditorCopyToClipboard.Enabled = on;
+        }
+
+        private void tsbtnRefresh_Click(object sender, EventArgs e)
+        {
+            RemoteLoadAsync(_curRemoteNode);
+        }
+
+        private void tsbtnRemoteDirUp_Click(object sender, EventArgs e)
+        {
+            // the parent's AfterSelect lists it
+            if (_curRemoteNode.Parent != null)
+            {
+                tvRemote.SelectedNode = _curRemoteNode.Parent;
+            }
+        }
+
+        private void tsmiRemoteTreeDirUp_Click(object sender, EventArgs e)
+        {
+            tsbtnRemoteDirUp_Click(sender, e);
+        }
+
+        private void tsbtnStop_Click(object sender, EventArgs e)
+        {
+            _ftp.CancelAsync();
+        }
+
+        /// <summary>
+        /// Closes the client and removes its tree root; another open connection takes over.
+        /// </summary>
+        private void CloseFtp(FtpClient ftp, bool connectionLost)
+        {
+            ftp.Close();
+
+            if (connectionLost)
+            {
+                DialogAppend(ftp, "The connection was lost.", Color.Red);
+            }
+
+            foreach (TreeNode root in tvRemote.Nodes)
+            {
+                if (((FtpContext)root.Tag).Ftp.Equals(ftp))
+                {
+                    if (_curRemoteNode != null && GetRootNode(_curRemoteNode) == root)
+                    {
+                        _curRemoteNode = null;
+                        gvRemote.DataSource = null;
+                    }
+
+                    root.Remove();
+
+                    if (tvRemote.Nodes.Count == 0)
+                    {
+                        tslStatus.Text = "Disconnected";
+                        tslHost.Text = tslRemoteDir.Text = String.Empty;
+                        tslSsl.Visible = tslCompression.Visible = false;
+                    }
+                    break;
+                }
+            }
+
+            RemoteToggle(true);
+            EditorToggle(true);
+
+            if (tvRemote.Nodes.Count > 0)
+            {
+                if (_curRemoteNode == null)
+                {
+                    tvRemote.SelectedNode = tvRemote.Nodes[0];
+                }
+                else
+                {
+                    SwitchFtpContext(GetCurrentContextObject());
+                }
+            }
+        }
+
+        private void tsmiRemoteTreeClose_Click(object sender, EventArgs e)
+        {
+            CloseFtp(GetCurrentContextObject().Ftp, false);
+        }
+
+        private void cmsRemoteTree_Opening(object sender, CancelEventArgs e)
+        {
+            e.Cancel = !tvRemote.Enabled;
+
+            // the connection's root is not a folder to download, delete or go up from
+            tsmiRemoteTreeDownload.Enabled = tsmiRemoteTreeDirUp.Enabled = tsmiRemoteTreeDelete.Enabled =
+                !e.Cancel && _curRemoteNode.Level > 0;
+        }
+
+        private void cmsRemoteGridView_Opening(object sender, CancelEventArgs e)
+        {
+            e.Cancel = !gvRemote.Enabled;
+
+            bool row = gvRemote.SelectedRows.Count > 0;
+            bool file = row && (string)gvRemote.SelectedRows[0].Cells[3].Value != "Directory";
+            tsmiRemoteGridViewDownload.Enabled = tsmiRemoteGridViewDelete.Enabled = tsmiRemoteGridViewProperties.Enabled = row;
+            tsmiRemoteGridViewOpen.Enabled = tsmiRemoteGridViewEdit.Enabled = file;
+        }
+
+        private void gvRemote_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            // a right click acts on the row under the mouse
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !gvRemote.Rows[e.RowIndex].Selected)
+            {
+                gvRemote.ClearSelection();
+                gvRemote.Rows[e.RowIndex].Selected = true;
+            }
+        }
+
+        private void gvRemote_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+            {
+                RemoteOpenRow(gvRemote.Rows[e.RowIndex]);
+            }
+        }
+
+        private void gvRemote_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == (char)Keys.Enter && gvRemote.SelectedRows.Count > 0)
+            {
+                RemoteOpenRow(gvRemote.SelectedRows[0]);
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// A folder or link row opens through its tree node; a file row downloads.
+        /// </summary>
+        private void RemoteOpenRow(DataGridViewRow row)
+        {
+            string type = (string)row.Cells[3].Value;
+            // tree nodes of links are named by their target
+            object key = row.Cells[type == "SymbolicLink" ? 5 : 0].Value;
+
+            foreach (TreeNode node in _curRemoteNode.Nodes)
+            {
+                if (type != "File" && key.Equals(node.Name))
+                {
+                    tvRemote.SelectedNode = node;
+                    return;
+                }
+            }
+
+            RemoteToLocal(InputSource.GridView);
+        }
+
+        private void tsmiRemoteGridViewNew_Click(object sender, EventArgs e)
+        {
+            string name = Microsoft.VisualBasic.Interaction.InputBox(
+                "Name of the new directory:", "New Directory", String.Empty, -1, -1);
+
+            if (name.Length > 0)
+            {
+                RemoteCommand(delegate { _ftp.MakeDirectory(RemoteGetFolderPath(name)); }, _curRemoteNode);
+            }
+        }
+
+        private void tsmiRemoteTreeNew_Click(object sender, EventArgs e)
+        {
+            tsmiRemoteGridViewNew_Click(sender, e);
+        }
+
+        private void tsmiRemoteGridViewDelete_Click(object sender, EventArgs e)
+        {
+            RemoteDelete(false);
+        }
+
+        private void tsmiRemoteTreeDelete_Click(object sender, EventArgs e)
+        {
+            RemoteDelete(true);
+        }
+
+        private void gvRemote_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
+        {
+            // The grid raises this for each selected row; the first selected one deletes them all.
+            // The row stays, the listing reloads.
+            e.Cancel = true;
+
+            if (e.Row == gvRemote.SelectedRows[0])
+            {
+                RemoteDelete(false);
+            }
+        }
+
+        /// <summary>
+        /// After a confirmation deletes the current tree folder or the selected grid rows, folders with what they hold.
+        /// </summary>
+        private void RemoteDelete(bool tree)
+        {
+            List<string> files = new List<string>();
+            List<string> dirs = new List<string>();
+
+            if (tree)
+            {
+                dirs.Add(RemoteGetNodePath(_curRemoteNode));
+            }
+            else
+            {
+                foreach (DataGridViewRow row in gvRemote.SelectedRows)
+                {
+                    ((string)row.Cells[3].Value == "Directory" ? dirs : files).Add(RemoteGetPath(row));
+                }
+            }
+
+            string list = String.Join("\n", dirs.Concat(files).ToArray());
+            if (MessageBox.Show("Delete these items from the server?\n\n" + list, "Delete",
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                RemoteCommand(delegate
+                {
+                    files.ForEach(_ftp.DeleteFile);
+                    dirs.ForEach(_ftp.DeleteDirectory);
+                }, tree ? _curRemoteNode.Parent : _curRemoteNode);
+            }
+        }
+
+        private void tsmiRemoteGridViewChangeProperties_Click(object sender, EventArgs e)
+        {
+            DataGridViewRow row = gvRemote.SelectedRows[0];
+            string name = RemoteGetFilename(0);
+
+            string prompt = String.Format("Size: {0}\nModified: {1}\nAttributes: {2}\nSymbolic link: {3}\n{4}\n\nName:",
+                row.Cells[2].Value, row.Cells[1].Value, row.Cells[4].Value, row.Cells[5].Value, row.Cells[6].Value);
+            string newName = Microsoft.VisualBasic.Interaction.InputBox(prompt, name + " Properties", name, -1, -1);
+
+            // an empty answer is Cancel
+            if (newName.Length > 0 && newName != name)
+            {
+                RemoteCommand(delegate { _ftp.Rename(RemoteGetPath(row), RemoteGetFolderPath(newName)); }, _curRemoteNode);
+            }
+        }
+
+        /// <summary>
+        /// Runs a command on the current server, reports its failure, then lists the folder.
+        /// </summary>
+        private void RemoteCommand(Action command, TreeNode folder)
+        {
+            try
+            {
+                command();
+            }
+            catch (FtpException ex)
+            {
+                DialogAppend(_ftp, ex.Message, Color.Red);
+            }
+
+            if (folder == _curRemoteNode)
+            {
+                RemoteLoadAsync(folder);
+            }
+            else
+            {
+                tvRemote.SelectedNode = folder;
+            }
+        }
+
+        private string RemoteGetFolderPath(string name)
+        {
+            return RemoteGetNodePath(_curRemoteNode).TrimEnd('/') + "/" + name;
+        }
+
+        private void tsmiRemoteGridViewDownload_Click(object sender, EventArgs e)
+        {
+            RemoteToLocal(InputSource.GridView);
+        }
+
+        private void tsmiRemoteTreeDownload_Click(object sender, EventArgs e)
+        {
+            RemoteToLocal(InputSource.TreeView);
+        }
+
+        private void btnTransferLocalToRemote_Click(object sender, EventArgs e)
+        {
+            LocalToRemote(delegate { _queue.LoadLocalToRemote(gvLocal.SelectedRows); });
+        }
+
+        private void tsmiLocalGridViewUpload_Click(object sender, EventArgs e)
+        {
+            btnTransferLocalToRemote_Click(sender, e);
+        }
+
+        private void tsmiLocalTreeUpload_Click(object sender, EventArgs e)
+        {
+            LocalToRemote(delegate { _queue.LoadLocalToRemote(LocalGetNodePath(_curLocalNode)); });
+        }
+
+        private void gvRemote_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = btnUpload.Enabled && e.Data.GetDataPresent(DataFormats.FileDrop)
+                ? DragDropEffects.Copy : DragDropEffects.None;
+        }
+
+        private void gvRemote_DragDrop(object sender, DragEventArgs e)
+        {
+            _localDropPathList = (string[])e.Data.GetData(DataFormats.FileDrop);
+            LocalToRemote(delegate { _queue.LoadLocalToRemote(_localDropPathList); });
+        }
+
+        /// <summary>
+        /// Transfer local files and folders to the current remote folder.
+        /// </summary>
+        /// <param name="loadQueue">Fills the queue from the grid rows, the tree folder or the dropped paths.</param>
+        private void LocalToRemote(Action loadQueue)
+        {
+            // The local menus can be used with no connection open or while one is busy; the
+            // Upload button is enabled only when neither is so.
+            if (!btnUpload.Enabled)
+            {
+                return;
+            }
+
+            SwitchFtpContext(GetCurrentContextObject());
+
+            RemoteToggle(false);
+            EditorToggle(false);
+            this.Refresh();
+
+            _userAction = UserAction.Upload;
+            _queue.Clear();
+            _queue.RemoteRoot = RemoteGetNodePath(_curRemoteNode);
+
+            string error = null;
+            try
+            {
+                loadQueue();
+                if (_queue.Count == 0)
+                {
+                    error = "No files found to upload.";
+                }
+            }
+            catch (Exception ex)
+            {
+                error = String.Format(
+                    "An error occurred while building the queue list of items to upload. Error: {0}", ex.Message);
+            }
+
+            if (error != null)
+            {
+                DialogAppend(_ftp, error, Color.Red);
+                RemoteToggle(true);
+                EditorToggle(true);
+                return;
+            }
+
+            LocalToRemoteNextItem();
+        }
+
+        private void LocalToRemoteNextItem()
+        {
+            _transQItem = _queue.Pop();
+
+            if (_transQItem.ActionType == QueueActionType.CreateRemoteDirectory)
+            {
+                // A directory that cannot be made, most often because it is there already, is
+                // reported and the queue goes on.
+                try
+                {
+                    _ftp.MakeDirectory(_transQItem.RemotePath);
+                    DialogAppend(_ftp, String.Format("Remote directory '{0}' created.", _transQItem.RemotePath), Color.Green);
+                }
+                catch (FtpException ex)
+                {
+                    DialogAppend(_ftp, String.Format("Remote directory '{0}' not created: {1}", _transQItem.RemotePath, ex.Message), Color.DarkCyan);
+                }
+
+                if (_queue.Count > 0)
+                {
+                    LocalToRemoteNextItem();
+                }
+                else
+                {
+                    RemoteLoadAsync(_curRemoteNode);
+                    EditorToggle(true);
+                }
+
+                return;
+            }
+
+            ProgressBarReset(_transQItem.LocalSize);
+            _ftp.PutFileAsync(_transQItem.LocalPath, _transQItem.RemotePath, _transferFileAction);
+        }
+
+        /// <summary>
+        /// Event handler for file download completed event.
+        /// </summary>
+        void _ftp_GetFileAsyncCompleted(object sender, GetFileAsyncCompletedEventArgs e)
+        {
+            FtpClient ftp = (FtpClient)sender;
+            bool done = e.Error == null && !e.Cancelled;
+
+            if (e.Error != null)
+            {
+                DialogAppend(ftp, String.Format("'{0}' --> '{1}' download failed - reason: {2}",
+                    _transQItem.RemotePath, _transQItem.LocalPath, e.Error.Message), Color.Red);
+
+                // a copy that failed its integrity check is not left behind
+                if (e.Error is FtpFileIntegrityException && _userAction != UserAction.DownloadEdit)
+                {
+                    File.Delete(_transQItem.LocalPath);
+                }
+            }
+            else
+            {
+                DialogAppend(ftp, String.Format("'{0}' --> '{1}' download {2}", _transQItem.RemotePath, _transQItem.LocalPath,
+                    e.Cancelled ? "cancelled" : "successful"), e.Cancelled ? Color.Red : Color.Green);
+            }
+
+            // a failed file does not stop the queue, a cancel does
+            if (_userAction == UserAction.Download && !e.Cancelled && _queue.Count > 0)
+            {
+                RemoteToLocalNextItem();
+                return;
+            }
+
+            tslTransferProgress.Text = String.Empty;
+            barProgress.Visible = false;
+
+            switch (_userAction)
+            {
+                case UserAction.Download:
+                    LocalLoad(_curLocalNode);
+                    break;
+
+                case UserAction.DownloadOpen:
+                    if (done)
+                    {
+                        SystemOpen(_viewFilePath);
+                    }
+                    break;
+
+                case UserAction.DownloadEdit:
+                    // the editor stays off when the file did not load
+                    lblEditorFileName.Text = done ? _editFilePath : String.Empty;
+                    if (done)
+                    {
+                        rtbEditor.Text = Encoding.UTF8.GetString(_memStream.ToArray());
+                        lblEditorStatus.Text = String.Empty;
+                        tcInfo.SelectedTab = tpEditor;
+                    }
+                    break;
+            }
+
+            RemoteToggle(true);
+            EditorToggle(true);
+        }
+
+        private void tsmiRemoteGridViewView_Click(object sender, EventArgs e)
+        {
+            RemoteViewFile();
+
+            // nothing else starts while the file downloads (a refused name starts nothing)
+            RemoteToggle(!_ftp.IsBusy);
+            EditorToggle(!_ftp.IsBusy);
+        }
+
+        private void tsmiRemoteGridViewEdit_Click(object sender, EventArgs e)
+        {
+            RemoteEditFile();
+        }
+
+        private void btnEditorSave_Click(object sender, EventArgs e)
+        {
+            byte[] data = Encoding.UTF8.GetBytes(rtbEditor.Text);
+
+            // _ftp_PutFileAsyncCompleted reports _transQItem and would go on with a queue left over
+            _userAction = UserAction.UploadEdit;
+            _queue.Clear();
+            _transQItem = new QueueItem(QueueActionType.TransferLocalToRemote,
+                Utils.ExtractPathItemName(_editFilePath), _editFilePath, data.Length);
+            _transQItem.LocalPath = "in-memory editor";
+
+            RemoteToggle(false);
+            EditorToggle(false);
+            ProgressBarReset(data.Length);
+            lblEditorStatus.Text = String.Empty;
+
+            _editFtpContext.Ftp.PutFileAsync(new MemoryStream(data), _editFilePath, FileAction.Create);
+        }
+
+        private void btnEditorCut_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Cut();
+        }
+
+        private void btnEditorCopy_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Copy();
+        }
+
+        private void btnEditorPaste_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Paste();
+        }
+
+        private void btnEditorUndo_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Undo();
+        }
+
+        private void btnEditorRedo_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Redo();
+        }
+
+        private void btnEditorCopyToClipboard_Click(object sender, EventArgs e)
+        {
+            rtbEditor.SelectAll();
+            rtbEditor.Copy();
+        }
+
+        private void tsmiEditorCut_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Cut();
+        }
+
+        private void tsmiEditorCopy_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Copy();
+        }
+
+        private void tsmiEditorPaste_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Paste();
+        }
+
+        private void tsmiEditorDelete_Click(object sender, EventArgs e)
+        {
+            rtbEditor.SelectedText = String.Empty;
+        }
+
+        private void tsmiEditorSelectAll_Click(object sender, EventArgs e)
+        {
+            rtbEditor.SelectAll();
+        }
+
+        private void tsmiEditorUndo_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Undo();
+        }
+
+        private void tsmiEditorRedo_Click(object sender, EventArgs e)
+        {
+            rtbEditor.Redo();
+        }
+
+
         #endregion
 
         /// <summary>
@@ -1292,5 +1868,14 @@ namespace Starksoft.FreeFTP
         /// Unit of measurement to display the transfer values.
         /// </summary>
         internal enum ProgressBarUnit { Byte, Kilobyte, Megabyte }
+
+        /// <summary>
+        /// Crypto action of the running gpg call.
+        /// </summary>
+        internal enum GnuPGAction { Encrypt, Decrypt }
+
+        private delegate void UpdateDialogDelegate(FtpClient client, string text, Color textColor);
+        private delegate void UpdateProgressBarDelegate(int bytesTransferred, int bytesPerSecond, TimeSpan elapsedTime);
+        private delegate void CloseFtpDelegate(FtpClient ftp, bool connectionLost);
     }
 }

@@ -8,7 +8,6 @@ using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
 using Starksoft.Net.Ftp;
-using Starksoft.FreeFTP.Properties;
 
 namespace Starksoft.FreeFTP
 {

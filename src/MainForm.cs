@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Threading;
+using System.Security.Cryptography;
 
 using Starksoft.Net.Ftp;
 using Starksoft.Net.Proxy;
@@ -259,16 +260,7 @@ namespace Starksoft.FreeFTP
             // turns it off.
             if (_settings[SettingOptions.SplashScreen] == "" || _settings[SettingOptions.SplashScreen].ToLower() == "true")
             {
-                AboutForm f = new AboutForm();
-                f.ShowDialog(this);
-
-                // The setting is only written when the choice has changed, which avoids a save on
-                // every start.
-                if (f.ShowAtStartup.ToLower() != _settings[SettingOptions.SplashScreen])
-                {
-                    _settings[SettingOptions.SplashScreen] = f.ShowAtStartup.ToLower();
-                    _settings.Save();
-                }
+                AboutShow();
             }
 
         }
@@ -411,9 +403,106 @@ namespace Starksoft.FreeFTP
             catch (Exception ex)
             {
                 Utils.LogAppend(ex);
-                // _ftp is usually still null at startup, so the message is logged without a client
+                // _ftp is still null at startup, so the message is logged without a client
                 // context.
-                DialogAppend(_ftp, "An error occurred while trying to load the application configuration settings.", Color.Red);
+                DialogAppend("An error occurred while trying to load the application configuration settings.", Color.Red);
+            }
+        }
+
+        private void AboutShow()
+        {
+            AboutForm f = new AboutForm();
+            // An empty setting counts as "show", as at start.
+            f.ShowAtStartup = (_settings[SettingOptions.SplashScreen].ToLower() != "false").ToString();
+            f.ShowDialog(this);
+
+            // The setting is only written when the choice has changed, which avoids a save on
+            // every start.
+            if (f.ShowAtStartup.ToLower() != _settings[SettingOptions.SplashScreen])
+            {
+                _settings[SettingOptions.SplashScreen] = f.ShowAtStartup.ToLower();
+                _settings.Save();
+            }
+        }
+
+        private void MainForm_Shown(object sender, EventArgs e)
+        {
+            tscbProfiles.Focus();
+            tscbProfiles_TextChanged(sender, e);
+        }
+
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            _formClosing = true;
+
+            foreach (TreeNode root in tvRemote.Nodes)
+            {
+                try
+                {
+                    ((FtpContext)root.Tag).Ftp.Close();
+                }
+                catch (Exception ex)
+                {
+                    Utils.LogAppend(ex);
+                }
+            }
+        }
+
+        private void tsmiViewLocal_CheckStateChanged(object sender, EventArgs e)
+        {
+            scLocalRemote.Panel1Collapsed = !tsmiViewLocal.Checked;
+        }
+
+        private void tsmiViewDialog_CheckStateChanged(object sender, EventArgs e)
+        {
+            scMain.Panel2Collapsed = !tsmiViewDialog.Checked;
+        }
+
+        private void tsmiHelpContents_Click(object sender, EventArgs e)
+        {
+            SystemOpen("http://www.kestrelware.example/freeftp/help");
+        }
+
+        private void tsmiHelpAbout_Click(object sender, EventArgs e)
+        {
+            AboutShow();
+        }
+
+        private void lnkStarksoft_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            SystemOpen("http://www.kestrelware.example");
+        }
+
+        private void rtbDialog_LinkClicked(object sender, LinkClickedEventArgs e)
+        {
+            SystemOpen(e.LinkText);
+        }
+
+        private void tsmiDialogCopy_Click(object sender, EventArgs e)
+        {
+            rtbDialog.Copy();
+        }
+
+        private void tsmiDialogSelectAll_Click(object sender, EventArgs e)
+        {
+            rtbDialog.SelectAll();
+        }
+
+        private void tsmiDialogClearAll_Click(object sender, EventArgs e)
+        {
+            rtbDialog.Clear();
+        }
+
+        // Opens a file, folder or link with the system's program for it.
+        private void SystemOpen(String target)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(target);
+            }
+            catch (Exception ex)
+            {
+                DialogAppend(String.Format("Unable to open '{0}'. {1}", target, ex.Message), Color.Red);
             }
         }
 
@@ -494,9 +583,10 @@ namespace Starksoft.FreeFTP
         {
             LocalLoadDrives();
 
-            // Assumes a C: drive exists. Find(...)[0] throws if no drive node is named "C:\".
-            _curLocalItems = new DirectoryInfo(@"C:\");
-            TreeNode node = tvLocal.Nodes.Find(@"C:\", false)[0];
+            // Opens the root of the system's drive: C:\ on a usual Windows install, / under mono
+            // on Linux, where SystemDirectory is empty and only the separator is left.
+            _curLocalItems = new DirectoryInfo(Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar));
+            TreeNode node = tvLocal.Nodes.Find(_curLocalItems.Name, false)[0];
 
             LocalAddDirsToTreeView(node, _curLocalItems, 2);
 
@@ -592,6 +682,285 @@ namespace Starksoft.FreeFTP
             }
         }
 
+        private void gvLocal_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            // A right click selects the row under the mouse, unless it is already part of the
+            // selection, so that the menu acts on it.
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !gvLocal.Rows[e.RowIndex].Selected)
+            {
+                gvLocal.ClearSelection();
+                gvLocal.Rows[e.RowIndex].Selected = true;
+            }
+        }
+
+        private void gvLocal_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.RowIndex >= 0)
+            {
+                LocalOpenRow(gvLocal.Rows[e.RowIndex]);
+            }
+        }
+
+        private void gvLocal_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (e.KeyChar == (char)Keys.Enter && gvLocal.CurrentRow != null)
+            {
+                e.Handled = true;
+                LocalOpenRow(gvLocal.CurrentRow);
+            }
+        }
+
+        private void tsmiLocalGridViewView_Click(object sender, EventArgs e)
+        {
+            LocalOpenRow(gvLocal.SelectedRows[0]);
+        }
+
+        private void LocalOpenRow(DataGridViewRow row)
+        {
+            String path = (String)row.Cells[1].Value;
+
+            if ((String)row.Cells[5].Value != "Directory")
+            {
+                SystemOpen(path);
+                return;
+            }
+
+            TreeNode[] nodes = _curLocalNode.Nodes.Find(path, false);
+            if (nodes.Length > 0)
+            {
+                // its AfterSelect lists the folder
+                tvLocal.SelectedNode = nodes[0];
+            }
+            else
+            {
+                // The folder is newer than the tree, so the current folder is read again.
+                LocalLoad(_curLocalNode);
+            }
+        }
+
+        private void tsmiLocalTreeOpen_Click(object sender, EventArgs e)
+        {
+            SystemOpen(tvLocal.SelectedNode.Name);
+        }
+
+        private void tsmiLocalTreeNew_Click(object sender, EventArgs e)
+        {
+            LocalNewFolder(tvLocal.SelectedNode);
+        }
+
+        private void tsmiLocalGridViewNew_Click(object sender, EventArgs e)
+        {
+            LocalNewFolder(_curLocalNode);
+        }
+
+        private void LocalNewFolder(TreeNode parent)
+        {
+            // "New Folder", or "New Folder (2)" and so on while the name is taken.
+            String path = Path.Combine(parent.Name, "New Folder");
+            for (Int32 i = 2; Directory.Exists(path) || File.Exists(path); i++)
+            {
+                path = Path.Combine(parent.Name, String.Format("New Folder ({0})", i));
+            }
+
+            try
+            {
+                Directory.CreateDirectory(path);
+            }
+            catch (Exception ex)
+            {
+                DialogAppend(String.Format("Unable to create the folder '{0}'. {1}", path, ex.Message), Color.Red);
+                return;
+            }
+
+            TreeNode node = parent.Nodes.Add(path, Path.GetFileName(path), "Folder", "FolderOpen");
+            parent.Expand();
+            if (parent == _curLocalNode)
+            {
+                LocalLoadGridView(_curLocalItems);
+            }
+
+            // Label editing is on only while a new folder is named, so that no other node is
+            // renamed by a slow click.
+            tvLocal.LabelEdit = true;
+            node.BeginEdit();
+        }
+
+        private void tvLocal_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+        {
+            tvLocal.LabelEdit = false;
+
+            // Label is null when the edit ended without a change.
+            if (e.Label == null || e.Label == e.Node.Text)
+            {
+                return;
+            }
+
+            String path;
+            try
+            {
+                if (e.Label.Trim().Length == 0)
+                {
+                    throw new IOException("The name is empty.");
+                }
+                path = Path.Combine(e.Node.Parent.Name, e.Label);
+                Directory.Move(e.Node.Name, path);
+            }
+            catch (Exception ex)
+            {
+                e.CancelEdit = true;
+                MessageBox.Show(this, String.Format("Unable to rename the folder '{0}'. {1}", e.Node.Text, ex.Message),
+                    "Rename Folder", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
+            e.Node.Name = path;
+            if (e.Node.Parent == _curLocalNode)
+            {
+                LocalLoadGridView(_curLocalItems);
+            }
+        }
+
+        private void tsmiLocalTreeDelete_Click(object sender, EventArgs e)
+        {
+            LocalDelete(new String[] { tvLocal.SelectedNode.Name }, tvLocal.SelectedNode.Parent);
+        }
+
+        private void tsmiLocalGridViewDelete_Click(object sender, EventArgs e)
+        {
+            LocalDelete(LocalSelectedPaths(false), _curLocalNode);
+        }
+
+        private void gvLocal_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
+        {
+            // Raised for each selected row: the first takes the whole selection and clears it, so
+            // the later ones pass. The grid keeps its rows; the delete, which reloads the folder,
+            // waits until the grid has ended its own loop over them.
+            e.Cancel = true;
+            if (e.Row.Selected)
+            {
+                String[] paths = LocalSelectedPaths(false);
+                gvLocal.ClearSelection();
+                BeginInvoke(new MethodInvoker(delegate { LocalDelete(paths, _curLocalNode); }));
+            }
+        }
+
+        private void LocalDelete(String[] paths, TreeNode reload)
+        {
+            if (MessageBox.Show(this, String.Format("Delete {0}?", String.Join(", ", paths)), "Confirm Delete",
+                MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
+                return;
+            }
+
+            foreach (String path in paths)
+            {
+                try
+                {
+                    if (Directory.Exists(path))
+                    {
+                        Directory.Delete(path, true);
+                    }
+                    else
+                    {
+                        File.Delete(path);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    DialogAppend(String.Format("Unable to delete '{0}'. {1}", path, ex.Message), Color.Red);
+                }
+            }
+
+            LocalLoad(reload);
+        }
+
+        // The full paths of the selected grid rows, or of the files among them only.
+        private String[] LocalSelectedPaths(Boolean filesOnly)
+        {
+            List<String> paths = new List<String>();
+            foreach (DataGridViewRow row in gvLocal.SelectedRows)
+            {
+                if (!filesOnly || (String)row.Cells[5].Value == "File")
+                {
+                    paths.Add((String)row.Cells[1].Value);
+                }
+            }
+            return paths.ToArray();
+        }
+
+        private void tsmiLocalTreeProperties_Click(object sender, EventArgs e)
+        {
+            LocalShowProperties(tvLocal.SelectedNode.Name);
+        }
+
+        private void tsmiLocalGridViewProperties_Click(object sender, EventArgs e)
+        {
+            LocalShowProperties((String)gvLocal.SelectedRows[0].Cells[1].Value);
+        }
+
+        private void LocalShowProperties(String path)
+        {
+            FileInfo file = new FileInfo(path);
+            FileSystemInfo item = file.Exists ? (FileSystemInfo)file : new DirectoryInfo(path);
+
+            MessageBox.Show(this, String.Format("Path: {0}\nSize: {1}\nCreated: {2}\nModified: {3}\nAccessed: {4}\nAttributes: {5}",
+                item.FullName, file.Exists ? file.Length.ToString("N0") + " bytes" : "(folder)",
+                item.CreationTime, item.LastWriteTime, item.LastAccessTime, item.Attributes),
+                "Properties", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void tsmiLocalGridViewIntegrityMd5_Click(object sender, EventArgs e)
+        {
+            LocalChecksum("MD5", MD5.Create());
+        }
+
+        private void tsmiLocalGridViewIntegrityCrc32_Click(object sender, EventArgs e)
+        {
+            LocalChecksum("CRC32", new Crc32());
+        }
+
+        private void tsmiLocalGridViewIntegritySha1_Click(object sender, EventArgs e)
+        {
+            LocalChecksum("SHA1", SHA1.Create());
+        }
+
+        private void LocalChecksum(String name, HashAlgorithm hash)
+        {
+            using (hash)
+            {
+                foreach (String path in LocalSelectedPaths(true))
+                {
+                    try
+                    {
+                        using (FileStream fs = File.OpenRead(path))
+                        {
+                            DialogAppend(String.Format("{0} {1}: {2}", Path.GetFileName(path), name,
+                                BitConverter.ToString(hash.ComputeHash(fs)).Replace("-", "").ToLower()), Color.Green);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        DialogAppend(String.Format("Unable to read '{0}'. {1}", path, ex.Message), Color.Red);
+                    }
+                }
+            }
+        }
+
+        private void cmsLocalTree_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = tvLocal.SelectedNode == null;
+            // RemoteToggle enables the Upload button only with a connection open and idle.
+            tsmiLocalTreeUpload.Enabled = btnUpload.Enabled;
+            // a drive is never deleted
+            tsmiLocalTreeDelete.Enabled = !e.Cancel && tvLocal.SelectedNode.Parent != null;
+        }
+
+        private void cmsLocalGridView_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = gvLocal.SelectedRows.Count == 0;
+            tsmiLocalGridViewUpload.Enabled = btnUpload.Enabled;
+        }
+
         #endregion
 
         #region Settings Methods
@@ -599,6 +968,13 @@ namespace Starksoft.FreeFTP
         private void tsmiSettingsApplication_Click(object sender, EventArgs e)
         {
             SettingsForm f = new SettingsForm(_settings);
+            f.ShowDialog(this);
+        }
+
+        private void tsmiOpenPGP_Click(object sender, EventArgs e)
+        {
+            SettingsForm f = new SettingsForm(_settings);
+            f.ShowOpenPgpPage = true;
             f.ShowDialog(this);
         }
 
@@ -614,6 +990,48 @@ namespace Starksoft.FreeFTP
             {
                 tscbProfiles.Items.Add(p.Name);
             }
+        }
+
+        private void tsmiSettingsServerProfiles_Click(object sender, EventArgs e)
+        {
+            ProfileEdit(null);
+        }
+
+        private void tsbtnEdit_Click(object sender, EventArgs e)
+        {
+            ProfileEdit(tscbProfiles.Text);
+        }
+
+        private void ProfileEdit(String name)
+        {
+            ProfileForm f = new ProfileForm();
+            f.SelectedProfileName = name;
+            f.ShowDialog(this);
+
+            if (f.IsUpdated)
+            {
+                String text = tscbProfiles.Text;
+                SettingsLoad();
+                ProfileLoadDropDownList();
+                // After Edit the box names the profile the dialog showed last, so a rename is followed.
+                tscbProfiles.Text = name == null ? text : f.SelectedProfileName;
+                tscbProfiles_TextChanged(this, EventArgs.Empty);
+            }
+        }
+
+        private void tscbProfiles_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (tscbProfiles.SelectedIndex != -1)
+            {
+                Profile p = _settings.Profiles[(String)tscbProfiles.SelectedItem];
+                tstbUserName.Text = p.UserName;
+                tstbPassword.Text = p.Password;
+            }
+        }
+
+        private void tscbProfiles_TextChanged(object sender, EventArgs e)
+        {
+            tsbtnEdit.Enabled = _settings.Profiles.ContainsKey(tscbProfiles.Text);
         }
 
         #endregion
@@ -745,15 +1163,364 @@ namespace Starksoft.FreeFTP
                 f.ShowDialog(this);
 
                 // After an edit, settings are reloaded from storage and the profile is looked up
-                // again by the combo text. A rename in the dialog can leave that key missing and
-                // throw here.
+                // again under the name the dialog last showed, so a rename in the dialog is
+                // followed.
                 if (f.IsUpdated)
                 {
                     SettingsLoad();
                     ProfileLoadDropDownList();
-                    _profile = _settings.Profiles[tscbProfiles.Text];
+                    _profile = _settings.Profiles[f.SelectedProfileName];
                     tscbProfiles.Text = _profile.Name;
                 }
+        }
+
+        private void tsbtnConnect_Click(object sender, EventArgs e)
+        {
+            OpenFtp();
+        }
+
+        // Enter in any of the toolbar's boxes connects; the other boxes' KeyDown come here.
+        private void tscbProfiles_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.SuppressKeyPress = true;
+                OpenFtp();
+            }
+        }
+
+        private void tstbUserName_KeyDown(object sender, KeyEventArgs e)
+        {
+            tscbProfiles_KeyDown(sender, e);
+        }
+
+        private void tstbPassword_KeyDown(object sender, KeyEventArgs e)
+        {
+            tscbProfiles_KeyDown(sender, e);
+        }
+
+        private void tscbRemoteFileTransferType_KeyDown(object sender, KeyEventArgs e)
+        {
+            tscbProfiles_KeyDown(sender, e);
+        }
+
+        private void tscbRemoteFileMode_KeyDown(object sender, KeyEventArgs e)
+        {
+            tscbProfiles_KeyDown(sender, e);
+        }
+
+        private void tscbRemoteTransferType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SetRemoteTransferType();
+        }
+
+        private void tscbRemoteFileMode_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            SetRemoteFileMode();
+        }
+
+        private void tmKeepAlive_Tick(object sender, EventArgs e)
+        {
+            // a copy, since closing a dropped connection removes its root
+            TreeNode[] roots = new TreeNode[tvRemote.Nodes.Count];
+            tvRemote.Nodes.CopyTo(roots, 0);
+
+            foreach (TreeNode root in roots)
+            {
+                FtpClient ftp = ((FtpContext)root.Tag).Ftp;
+                if (ftp.IsBusy)
+                {
+                    continue;
+                }
+
+                try
+                {
+                    ftp.NoOperation();
+                }
+                catch (Exception ex)
+                {
+                    DialogAppend(ftp, "Keep-alive failed. " + ex.Message, Color.Red);
+                    // A dropped connection may already be closed through its ConnectionClosed event.
+                    if (!ftp.IsConnected && root.TreeView != null)
+                    {
+                        CloseFtp(ftp, true);
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region OpenPGP Methods
+
+        private void tsbtnEncrypt_Click(object sender, EventArgs e)
+        {
+            GnuPGStart(GnuPGAction.Encrypt);
+        }
+
+        private void tsmiLocalGridViewPGPEncrypt_Click(object sender, EventArgs e)
+        {
+            GnuPGStart(GnuPGAction.Encrypt);
+        }
+
+        private void tsbtnDecrypt_Click(object sender, EventArgs e)
+        {
+            GnuPGStart(GnuPGAction.Decrypt);
+        }
+
+        private void tsmiLocalGridViewPGPDecrypt_Click(object sender, EventArgs e)
+        {
+            GnuPGStart(GnuPGAction.Decrypt);
+        }
+
+        private void GnuPGStart(GnuPGAction action)
+        {
+            if (_gpgIsRunning)
+            {
+                DialogAppend("OpenPGP is still working on the files chosen before.  Please try again when it is done.", Color.Red);
+                return;
+            }
+
+            _gpgSelectedFiles.Clear();
+            foreach (String path in LocalSelectedPaths(true))
+            {
+                String ext = Path.GetExtension(path).ToLower();
+                if (action == GnuPGAction.Encrypt || ext == ".gpg" || ext == ".pgp")
+                {
+                    _gpgSelectedFiles.Push(path);
+                }
+            }
+
+            if (_gpgSelectedFiles.Count == 0)
+            {
+                DialogAppend(action == GnuPGAction.Encrypt ? "Please select the local files to encrypt."
+                    : "Please select the local .gpg or .pgp files to decrypt.", Color.Red);
+                return;
+            }
+
+            // An empty gpg path leaves the default; an empty home path is gpg's own default.
+            if (_settings[SettingOptions.GnuPGBinaryPath].Length > 0)
+            {
+                _gpg.BinaryPath = _settings[SettingOptions.GnuPGBinaryPath];
+            }
+            _gpg.HomePath = _settings[SettingOptions.GnuPGHomePath];
+            _gpg.Recipient = _settings[SettingOptions.GnuPGRecipient];
+            _gpg.Passphrase = _settings[SettingOptions.GnuPGPassphrase];
+
+            _gpgAction = action;
+            _gpgSuccessCount = 0;
+            _gpgErrorCount = 0;
+            _gpgIsRunning = true;
+            GnuPGNextFile();
+        }
+
+        private void GnuPGNextFile()
+        {
+            _gpgSourceFile = _gpgSelectedFiles.Pop();
+            // FILE.gpg beside FILE; decrypting drops the .gpg or .pgp extension
+            _gpgDestFile = _gpgAction == GnuPGAction.Encrypt ? _gpgSourceFile + ".gpg"
+                : _gpgSourceFile.Substring(0, _gpgSourceFile.Length - 4);
+
+            try
+            {
+                _gpgSource = File.OpenRead(_gpgSourceFile);
+                // CreateNew: an existing file is neither overwritten nor, on a failure, removed.
+                _gpgDest = new FileStream(_gpgDestFile, FileMode.CreateNew);
+            }
+            catch (Exception ex)
+            {
+                GnuPGCompleted(ex);
+                return;
+            }
+
+            if (_gpgAction == GnuPGAction.Encrypt)
+            {
+                _gpg.EncryptAsync(_gpgSource, _gpgDest);
+            }
+            else
+            {
+                _gpg.DecryptAsync(_gpgSource, _gpgDest);
+            }
+        }
+
+        private void _gpg_EncryptAsyncCompleted(object sender, EncryptAsyncCompletedEventArgs e)
+        {
+            GnuPGCompleted(e.Error);
+        }
+
+        private void _gpg_DecryptAsyncCompleted(object sender, DecryptAsyncCompletedEventArgs e)
+        {
+            GnuPGCompleted(e.Error);
+        }
+
+        private void GnuPGCompleted(Exception error)
+        {
+            if (_gpgSource != null)
+            {
+                _gpgSource.Close();
+            }
+            if (_gpgDest != null)
+            {
+                _gpgDest.Close();
+            }
+
+            if (error == null)
+            {
+                _gpgSuccessCount++;
+                DialogAppend(String.Format("'{0}' --> '{1}' {2}ed", _gpgSourceFile, _gpgDestFile, _gpgAction.ToString().ToLower()), Color.Green);
+            }
+            else
+            {
+                _gpgErrorCount++;
+                // the partial output, only where this run made it
+                if (_gpgDest != null)
+                {
+                    File.Delete(_gpgDestFile);
+                }
+                DialogAppend(String.Format("'{0}' {1} failed. {2}", _gpgSourceFile, _gpgAction.ToString().ToLower(), error.Message), Color.Red);
+            }
+            _gpgSource = null;
+            _gpgDest = null;
+
+            if (_gpgSelectedFiles.Count > 0)
+            {
+                GnuPGNextFile();
+                return;
+            }
+
+            _gpgIsRunning = false;
+            DialogAppend(String.Format("OpenPGP {0}: {1} succeeded, {2} failed.", _gpgAction.ToString().ToLower(),
+                _gpgSuccessCount, _gpgErrorCount), _gpgErrorCount == 0 ? Color.Green : Color.Red);
+            LocalLoadGridView(_curLocalItems);
+        }
+
+        #endregion
+
+        #region Command Methods
+
+        private void rtbCommand_KeyDown(object sender, KeyEventArgs e)
+        {
+            // The text before _commandIndex (banner, earlier prompts and answers) stays as it is.
+            Boolean beforePrompt = rtbCommand.SelectionStart < _commandIndex;
+
+            switch (e.KeyCode)
+            {
+                case Keys.Enter:
+                    e.SuppressKeyPress = true;
+                    CommandSend();
+                    break;
+                case Keys.Up:
+                case Keys.Down:
+                    e.SuppressKeyPress = true;
+                    CommandHistoryStep(e.KeyCode == Keys.Up ? 1 : -1);
+                    break;
+                case Keys.Back:
+                    e.SuppressKeyPress = beforePrompt || (rtbCommand.SelectionStart == _commandIndex && rtbCommand.SelectionLength == 0);
+                    break;
+                case Keys.Delete:
+                    e.SuppressKeyPress = beforePrompt;
+                    break;
+                case Keys.X:
+                case Keys.V:
+                    if (e.Control)
+                    {
+                        e.SuppressKeyPress = true;
+                        if (e.KeyCode == Keys.X)
+                        {
+                            tsmiCommandCut_Click(sender, e);
+                        }
+                        else
+                        {
+                            tsmiCommandPaste_Click(sender, e);
+                        }
+                    }
+                    break;
+            }
+        }
+
+        private void rtbCommand_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            // typing before the prompt goes to the end of the command line instead
+            if (rtbCommand.SelectionStart < _commandIndex)
+            {
+                rtbCommand.Select(rtbCommand.TextLength, 0);
+            }
+        }
+
+        private void CommandSend()
+        {
+            String command = rtbCommand.Text.Substring(_commandIndex).Trim();
+            String answer = String.Empty;
+
+            if (command.Length > 0)
+            {
+                // slot 0 stays the empty line; the newest command comes next
+                _commandHistory.Insert(1, command);
+
+                if (_ftp == null || !_ftp.IsConnected)
+                {
+                    answer = "no connection open";
+                }
+                else if (_ftp.IsBusy)
+                {
+                    answer = "the connection is busy; please try again later";
+                }
+                else
+                {
+                    // The client logs the command and its answer in the Dialog pane too.
+                    try
+                    {
+                        answer = _ftp.Quote(command).RawText.TrimEnd();
+                    }
+                    catch (Exception ex)
+                    {
+                        answer = ex.Message;
+                    }
+                }
+                answer = "\n" + answer;
+            }
+
+            rtbCommand.AppendText(answer + "\n>");
+            _commandIndex = rtbCommand.TextLength;
+            _commandHistoryIndex = 0;
+            rtbCommand.Select(_commandIndex, 0);
+            rtbCommand.ScrollToCaret();
+        }
+
+        // Replaces the command line with the next older (step 1) or newer (step -1) command.
+        private void CommandHistoryStep(Int32 step)
+        {
+            _commandHistoryIndex = Math.Max(0, Math.Min(_commandHistory.Count - 1, _commandHistoryIndex + step));
+            rtbCommand.Select(_commandIndex, rtbCommand.TextLength - _commandIndex);
+            rtbCommand.SelectedText = _commandHistory[_commandHistoryIndex];
+        }
+
+        private void tsmiCommandCut_Click(object sender, EventArgs e)
+        {
+            if (rtbCommand.SelectionStart >= _commandIndex)
+            {
+                rtbCommand.Cut();
+            }
+        }
+
+        private void tsmiCommandCopy_Click(object sender, EventArgs e)
+        {
+            rtbCommand.Copy();
+        }
+
+        private void tsmiCommandPaste_Click(object sender, EventArgs e)
+        {
+            if (rtbCommand.SelectionStart < _commandIndex)
+            {
+                rtbCommand.Select(rtbCommand.TextLength, 0);
+            }
+            rtbCommand.SelectedText = Clipboard.GetText();
+        }
+
+        private void tsmiCommandClearAll_Click(object sender, EventArgs e)
+        {
+            rtbCommand.Text = ">";
+            _commandIndex = rtbCommand.TextLength;
         }
 
         #endregion
