@@ -791,6 +791,9 @@ namespace Starksoft.FreeFTP
             view.Sort = "Type ASC, Name ASC";
             gvRemote.DataSource = view;
 
+            // Mono makes the columns anew on every bind, so the raw text is hidden each time.
+            gvRemote.Columns[6].Visible = false;
+
             // set to remember column widths
             if (!_remoteGridViewLoaded)
             {
@@ -803,7 +806,6 @@ namespace Starksoft.FreeFTP
                 gvRemote.Columns[4].HeaderText = "Attributes";
                 gvRemote.Columns[5].HeaderText = "Symbolic Link";
                 gvRemote.Columns[6].HeaderText = "Raw Text";
-                gvRemote.Columns[6].Visible = false;
                 gvRemote.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
 
                 _remoteGridViewLoaded = true;
@@ -1393,6 +1395,9 @@ namespace Starksoft.FreeFTP
 
         private void gvRemote_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
+            // mono starts editing a cell clicked a second time, which would swallow a double click
+            gvRemote.EndEdit();
+
             // a right click acts on the row under the mouse
             if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !gvRemote.Rows[e.RowIndex].Selected)
             {
@@ -1514,9 +1519,9 @@ namespace Starksoft.FreeFTP
             DataGridViewRow row = gvRemote.SelectedRows[0];
             string name = RemoteGetFilename(0);
 
-            string prompt = String.Format("Size: {0}\nModified: {1}\nAttributes: {2}\nSymbolic link: {3}\n{4}\n\nName:",
-                row.Cells[2].Value, row.Cells[1].Value, row.Cells[4].Value, row.Cells[5].Value, row.Cells[6].Value);
-            string newName = Microsoft.VisualBasic.Interaction.InputBox(prompt, name + " Properties", name, -1, -1);
+            string prompt = String.Format("Name: {0}\nSize: {1}\nModified: {2}\nAttributes: {3}\nSymbolic link: {4}\n{5}",
+                name, row.Cells[2].Value, row.Cells[1].Value, row.Cells[4].Value, row.Cells[5].Value, row.Cells[6].Value);
+            string newName = Microsoft.VisualBasic.Interaction.InputBox(prompt, "Properties", name, -1, -1);
 
             // an empty answer is Cancel
             if (newName.Length > 0 && newName != name)

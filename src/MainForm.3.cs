@@ -580,7 +580,7 @@ private void InitializeComponent()
         this.gvLocal.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
         this.gvLocal.RowHeadersVisible = false;
         this.gvLocal.RowHeadersWidth = 20;
-        this.gvLocal.RowTemplate.Height = 16;
+        this.gvLocal.RowTemplate.Height = 17;
         this.gvLocal.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
         this.gvLocal.Size = new System.Drawing.Size(343, 231);
         this.gvLocal.TabIndex = 8;
@@ -906,7 +906,7 @@ private void InitializeComponent()
         this.gvRemote.RowHeadersDefaultCellStyle = dataGridViewCellStyle6;
         this.gvRemote.RowHeadersVisible = false;
         this.gvRemote.RowHeadersWidth = 20;
-        this.gvRemote.RowTemplate.Height = 16;
+        this.gvRemote.RowTemplate.Height = 17;
         this.gvRemote.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
         this.gvRemote.Size = new System.Drawing.Size(374, 231);
         this.gvRemote.TabIndex = 7;

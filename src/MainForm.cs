@@ -431,6 +431,37 @@ namespace Starksoft.FreeFTP
             tscbProfiles_TextChanged(sender, e);
         }
 
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            // Mono's grids move to the next row on Enter and drop the selected rows on Delete before
+            // their own events are raised, so both keys go to the grids' handlers first.
+            DataGridView grid = gvLocal.Focused ? gvLocal : (gvRemote.Focused ? gvRemote : null);
+
+            if (grid == null || grid.SelectedRows.Count == 0 || (keyData != Keys.Enter && keyData != Keys.Delete))
+            {
+                return base.ProcessCmdKey(ref msg, keyData);
+            }
+
+            if (keyData == Keys.Enter && grid == gvLocal)
+            {
+                gvLocal_KeyPress(grid, new KeyPressEventArgs((char)Keys.Enter));
+            }
+            else if (keyData == Keys.Enter)
+            {
+                gvRemote_KeyPress(grid, new KeyPressEventArgs((char)Keys.Enter));
+            }
+            else if (grid == gvLocal)
+            {
+                gvLocal_UserDeletingRow(grid, new DataGridViewRowCancelEventArgs(grid.SelectedRows[0]));
+            }
+            else
+            {
+                gvRemote_UserDeletingRow(grid, new DataGridViewRowCancelEventArgs(grid.SelectedRows[0]));
+            }
+
+            return true;
+        }
+
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             _formClosing = true;
@@ -498,7 +529,15 @@ namespace Starksoft.FreeFTP
         {
             try
             {
-                System.Diagnostics.Process.Start(target);
+                // Mono does not hand documents and links to the desktop, so xdg-open does it there.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + target + "\"");
+                }
+                else
+                {
+                    System.Diagnostics.Process.Start(target);
+                }
             }
             catch (Exception ex)
             {
@@ -536,15 +575,16 @@ namespace Starksoft.FreeFTP
 
             gvLocal.DataSource = fileTable;
 
+            // Mono makes the columns anew on every bind, so the hidden ones are hidden each time.
+            gvLocal.Columns[1].Visible = false;
+            gvLocal.Columns[2].Visible = false;
+
             // Column captions and widths are set only on the first bind. Later rebinds keep the
             // same column order from FileItemDataTable.
             if (!_localGridViewLoaded)
             {
                 gvLocal.Columns[0].HeaderText = "Name";
                 gvLocal.Columns[0].Width = 50;
-
-                gvLocal.Columns[1].Visible = false;
-                gvLocal.Columns[2].Visible = false;
 
                 gvLocal.Columns[3].HeaderText = "Modified";
                 gvLocal.Columns[3].Width = 40;

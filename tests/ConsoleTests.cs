@@ -8,26 +8,25 @@ using Xunit;
 
 namespace FreeFTP.Tests
 {
+    // The harness stops each server after the test, once the window has closed it.
     public class ConsoleTests
     {
         [Fact]
         public void CommandGetsServerAnswerAndUpBringsItBack()
         {
-            using (FtpServer server = new FtpServer())
-            {
-                MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
-                Ui.Connect(f, server);
-                RichTextBox rtb = Command(f);
+            FtpServer server = new FtpServer();
+            MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
+            Ui.Connect(f, server);
+            RichTextBox rtb = Command(f);
 
-                Type(rtb, "SYST\r");
+            Type(rtb, "SYST\r");
 
-                Assert.EndsWith(">SYST\n215 UNIX Type: L8\n>", rtb.Text);
-                Assert.Contains("SYST", Ui.Field<RichTextBox>(f, "rtbDialog").Text);
+            Assert.EndsWith(">SYST\n215 UNIX Type: L8\n>", rtb.Text);
+            Assert.Contains("SYST", Ui.Field<RichTextBox>(f, "rtbDialog").Text);
 
-                Key(rtb, Keys.Up, '\0');
+            Key(rtb, Keys.Up, '\0');
 
-                Assert.EndsWith("L8\n>SYST", rtb.Text);
-            }
+            Assert.EndsWith("L8\n>SYST", rtb.Text);
         }
 
         [Fact]
@@ -45,37 +44,28 @@ namespace FreeFTP.Tests
         [Fact]
         public void KeepAliveTickShowsNoopAndItsAnswer()
         {
-            using (FtpServer server = new FtpServer())
-            {
-                MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
-                Ui.Connect(f, server);
+            FtpServer server = new FtpServer();
+            MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
+            Ui.Connect(f, server);
 
-                Ui.Invoke(f, "tmKeepAlive_Tick");
+            Ui.Invoke(f, "tmKeepAlive_Tick");
 
-                string dialog = Ui.Field<RichTextBox>(f, "rtbDialog").Text;
-                Assert.Contains("] NOOP", dialog);
-                Assert.Contains("] 200 ", dialog.Substring(dialog.LastIndexOf("] NOOP")));
-                server.Dispose();
-                System.Threading.Thread.Sleep(500);
-                var sw = System.Diagnostics.Stopwatch.StartNew();
-                f.Close();
-                File.WriteAllText("/tmp/mf1/time.txt", sw.ElapsedMilliseconds.ToString());
-            }
+            string dialog = Ui.Field<RichTextBox>(f, "rtbDialog").Text;
+            Assert.Contains("] NOOP", dialog);
+            Assert.Contains("] 200 ", dialog.Substring(dialog.LastIndexOf("] NOOP")));
         }
 
         [Fact]
         public void ClosingWindowEndsServerSessions()
         {
-            using (FtpServer server = new FtpServer())
-            {
-                MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
-                Ui.Connect(f, server);
-                Assert.NotEqual(0, Sessions(server.Port));
+            FtpServer server = new FtpServer();
+            MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
+            Ui.Connect(f, server);
+            Assert.NotEqual(0, Sessions(server.Port));
 
-                f.Close();
+            f.Close();
 
-                Ui.PumpUntil(() => Sessions(server.Port) == 0, "the server's sessions to end");
-            }
+            Ui.PumpUntil(() => Sessions(server.Port) == 0, "the server's sessions to end");
         }
 
         static RichTextBox Command(MainForm f)

@@ -83,24 +83,18 @@ namespace FreeFTP.Tests
         {
             MainForm f = Ui.Show(s => s.Profiles.Add(new Profile { Name = "site", Host = "127.0.0.1", Port = "21" }));
             ProfileForm dialog = null;
-            bool refused = false;
             Ui.OnModal = m =>
             {
-                if (m is ProfileForm && dialog == null)
+                if (!(m is ProfileForm))
+                {
+                    m.DialogResult = DialogResult.OK; // the refusal's message box
+                }
+                else if (dialog == null)
                 {
                     dialog = (ProfileForm)m;
                     Ui.Field<TextBox>(m, "_tbPort").Text = "21a";
-                    // the refusal's message box is modal, so Save is clicked after this timer tick
-                    m.BeginInvoke((MethodInvoker)(() => Click(m, "Save")));
-                }
-                else if (m is ProfileForm && refused)
-                {
-                    Click(m, "Close");
-                }
-                else if (!(m is ProfileForm))
-                {
-                    refused = true;
-                    m.DialogResult = DialogResult.OK;
+                    // Save's message box is modal, so the clicks run after this timer tick
+                    m.BeginInvoke((MethodInvoker)(() => { Click(m, "Save"); Click(m, "Close"); }));
                 }
             };
             Ui.Invoke(f, "tsmiSettingsServerProfiles_Click");

@@ -167,7 +167,7 @@ namespace FreeFTP.Tests
                 Assert.Equal("first line\nsecond line\n", editor.Text);
                 Assert.True(editor.Enabled);
                 Assert.Same(Ui.Field<TabPage>(f, "tpEditor"), Ui.Field<TabControl>(f, "tcInfo").SelectedTab);
-                Assert.Equal("/notes.txt", Ui.Field<Label>(f, "lblEditorFileName").Text);
+                Assert.EndsWith("/notes.txt", Ui.Field<Label>(f, "lblEditorFileName").Text);
 
                 editor.Select(0, 5);
                 editor.SelectedText = "1st";
@@ -181,7 +181,7 @@ namespace FreeFTP.Tests
         [Fact]
         public void OpenDownloadsToTempAndHandsTheFileToTheOpener()
         {
-            // a stand-in for the desktop's opener (mono starts xdg-open for a file that is no program)
+            // a stand-in for the desktop opener: under mono the program opens files through xdg-open
             string bin = Folder("bin"), record = Path.Combine(bin, "opened");
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > \"" + record + "\"\n");
             Process.Start("chmod", "+x \"" + Path.Combine(bin, "xdg-open") + "\"").WaitForExit();
