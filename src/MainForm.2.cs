@@ -1395,14 +1395,22 @@ namespace Starksoft.FreeFTP
 
         private void gvRemote_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // mono starts editing a cell clicked a second time, which would swallow a double click
-            gvRemote.EndEdit();
+            GridCellMouseDown(gvRemote, e);
+        }
 
-            // a right click acts on the row under the mouse
-            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !gvRemote.Rows[e.RowIndex].Selected)
+        /// <summary>
+        /// A right click selects the row under the mouse, unless it is already part of the
+        /// selection, so that the menu acts on it.
+        /// </summary>
+        private void GridCellMouseDown(DataGridView grid, DataGridViewCellMouseEventArgs e)
+        {
+            // mono starts editing a cell clicked a second time, which would swallow a double click
+            grid.EndEdit();
+
+            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !grid.Rows[e.RowIndex].Selected)
             {
-                gvRemote.ClearSelection();
-                gvRemote.Rows[e.RowIndex].Selected = true;
+                grid.ClearSelection();
+                grid.Rows[e.RowIndex].Selected = true;
             }
         }
 

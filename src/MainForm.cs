@@ -226,6 +226,10 @@ namespace Starksoft.FreeFTP
 
             barProgress.Visible = false;
             tstbPassword.TextBox.UseSystemPasswordChar = true;
+            // Mono sizes a toolbar text box to its text, so an empty one has no width: keep the
+            // designer's width of 125.
+            tstbUserName.TextBox.MinimumSize = new Size(125, 0);
+            tstbPassword.TextBox.MinimumSize = new Size(125, 0);
 
             tslStatus.Text = "Disconnected";
             tslTransferProgress.Text = String.Empty;
@@ -433,8 +437,15 @@ namespace Starksoft.FreeFTP
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            // Mono's grids move to the next row on Enter and drop the selected rows on Delete before
-            // their own events are raised, so both keys go to the grids' handlers first.
+            // Under mono the grids move to the next row on Enter and drop the selected rows on Delete
+            // before their own events are raised, and the FTP Site box's autocomplete takes Enter
+            // before its KeyDown, so these keys go to their handlers first.
+            if (keyData == Keys.Enter && tscbProfiles.Focused)
+            {
+                tscbProfiles_KeyDown(tscbProfiles, new KeyEventArgs(keyData));
+                return true;
+            }
+
             DataGridView grid = gvLocal.Focused ? gvLocal : (gvRemote.Focused ? gvRemote : null);
 
             if (grid == null || grid.SelectedRows.Count == 0 || (keyData != Keys.Enter && keyData != Keys.Delete))
@@ -724,13 +735,7 @@ namespace Starksoft.FreeFTP
 
         private void gvLocal_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            // A right click selects the row under the mouse, unless it is already part of the
-            // selection, so that the menu acts on it.
-            if (e.Button == MouseButtons.Right && e.RowIndex >= 0 && !gvLocal.Rows[e.RowIndex].Selected)
-            {
-                gvLocal.ClearSelection();
-                gvLocal.Rows[e.RowIndex].Selected = true;
-            }
+            GridCellMouseDown(gvLocal, e);
         }
 
         private void gvLocal_CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
