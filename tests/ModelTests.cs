@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
+using System.Threading;
 using System.Linq;
 using System.Reflection;
 using Starksoft.FreeFTP;
@@ -40,6 +42,8 @@ namespace FreeFTP.Tests
                 File.WriteAllText(Path.Combine(server.Root, "top", "sub", "b.txt"), "bb");
                 File.WriteAllText(Path.Combine(server.Root, "top", "sub", "deep", "c.txt"), "c");
                 FtpClient ftp = new FtpClient("127.0.0.1", server.Port);
+                // the login completes through this thread's context, as it does in MainForm
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 ftp.OpenAsync(server.User, server.Password);
                 Ui.PumpUntil(() => ftp.IsConnected && !ftp.IsBusy, "the login");
                 string local = Path.Combine(Ui.Home, "down");
