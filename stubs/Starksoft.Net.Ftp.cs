@@ -499,8 +499,12 @@ namespace Starksoft.Net.Ftp
                     error = ex;
                 }
                 bool cancelled = _cancel.IsCancellationRequested;
-                _busy = false;
-                op.PostOperationCompleted(state => completed(cancelled ? null : error, cancelled), null);
+                // busy until the completed event runs, so nothing sees the client idle before it
+                op.PostOperationCompleted(state =>
+                {
+                    _busy = false;
+                    completed(cancelled ? null : error, cancelled);
+                }, null);
             }) { IsBackground = true }.Start();
         }
 
