@@ -318,23 +318,23 @@ namespace Starksoft.FreeFTP
                 Directory.Exists(_profile.LocalDirectory))
             {
                 char[] charArray = { '/', '\\' };
-                string[] dirs = _profile.LocalDirectory.Split(
+                string key = Path.GetPathRoot(_profile.LocalDirectory);
+                string[] dirs = _profile.LocalDirectory.Substring(key.Length).Split(
                     charArray, StringSplitOptions.RemoveEmptyEntries);
                 
-                // Local tree root nodes are keyed by the drive plus a trailing backslash, for
-                // example "C:\". Each child key built below repeats that scheme cumulatively, for
-                // example "C:\Temp\".
-                TreeNode[] root = tvLocal.Nodes.Find(dirs[0]+"\\", false);
+                // Local tree root nodes are keyed by the path's root, for example "C:\" or "/".
+                // Each child key built below is the full path of its folder, as LocalLoad opens
+                // it, for example "C:\Temp" or "/tmp".
+                TreeNode[] root = tvLocal.Nodes.Find(key, false);
                 if (root.Length > 0)
                 {
                     TreeNode current = root[0];
                     // The existing children of the drive node are replaced by just the chain that
                     // leads to the profile folder.
                     current.Nodes.Clear();
-                    string key = dirs[0]+"\\";
-                    for (int x = 1; x < dirs.Length; x++)
+                    for (int x = 0; x < dirs.Length; x++)
                     {
-                        key += dirs[x] + "\\";
+                        key = Path.Combine(key, dirs[x]);
                         TreeNode node = new TreeNode();
                         node.Text = dirs[x];
                         node.Name = key;

@@ -1175,6 +1175,9 @@ namespace Starksoft.FreeFTP
 
         private void InitNewProfile(String initialPath)
         {
+                // Refilling the list below can select the new profile (mono's autocomplete does as
+                // the box loses focus), which puts its stored password, often none, in the box.
+                String password = tstbPassword.Text;
                 _profile = new Profile();
                 _profile.Name = tscbProfiles.Text;
                 _profile.Host = tscbProfiles.Text;
@@ -1216,6 +1219,11 @@ namespace Starksoft.FreeFTP
                     ProfileLoadDropDownList();
                     _profile = _settings.Profiles[f.SelectedProfileName];
                     tscbProfiles.Text = _profile.Name;
+                }
+
+                if (_profile.Password.Length == 0)
+                {
+                    tstbPassword.Text = password;
                 }
         }
 

@@ -418,11 +418,11 @@ namespace Starksoft.Net.Ftp
                 _client.GetListing(path, FtpListOption.ForceList).Select(i => new FtpItem(i))));
         }
 
-        // the reply comes back through the log, which sets LastResponse
+        // the command's own reply, whatever the library sends after it
         public FtpResponse Quote(string command)
         {
-            Call(() => _client.Execute(command));
-            return LastResponse;
+            FtpReply reply = Call(() => _client.Execute(command));
+            return new FtpResponse((String.IsNullOrEmpty(reply.InfoMessages) ? String.Empty : reply.InfoMessages + "\n") + reply.Code + " " + reply.Message);
         }
 
         public void Close()

@@ -15,9 +15,15 @@ namespace FreeFTP.Tests
         public void CommandGetsServerAnswerAndUpBringsItBack()
         {
             FtpServer server = new FtpServer();
+            Directory.CreateDirectory(Path.Combine(server.Root, "docs"));
             MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
             Ui.Connect(f, server);
             RichTextBox rtb = Command(f);
+
+            // the library follows CWD with a PWD of its own; the tab shows CWD's reply
+            Type(rtb, "CWD docs\r");
+
+            Assert.EndsWith(">CWD docs\n250 \"/docs\" is the current directory.\n>", rtb.Text);
 
             Type(rtb, "SYST\r");
 

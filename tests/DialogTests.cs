@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -34,6 +35,33 @@ namespace FreeFTP.Tests
 
                 // port 1 refuses; the listing shows only when the connection used the saved port
                 Ui.Connect(f, server);
+            }
+        }
+
+        [Fact]
+        public void NewHostLogsInWithTheTypedUserAndPasswordThroughItsProfileForm()
+        {
+            using (FtpServer server = new FtpServer())
+            {
+                File.WriteAllText(Path.Combine(server.Root, "a.txt"), "hello");
+                MainForm f = Ui.Show();
+                Ui.OnModal = m =>
+                {
+                    Ui.Field<TextBox>(m, "_tbName").Text = server.Name;
+                    Ui.Field<TextBox>(m, "_tbPort").Text = server.Port.ToString();
+                    Click(m, "Connect");
+                };
+                ToolStripComboBox site = Ui.Field<ToolStripComboBox>(f, "tscbProfiles");
+                site.Text = "127.0.0.1";
+                Ui.Field<ToolStripTextBox>(f, "tstbUserName").Text = server.User;
+                Ui.Field<ToolStripTextBox>(f, "tstbPassword").Text = server.Password;
+                // the box loses its focus to the profile form, as when the user clicks Connect
+                site.Focus();
+
+                Ui.Invoke(f, "tsbtnConnect_Click");
+
+                Remote.WaitFor(f, "a.txt");
+                Assert.Equal(server.Name, Ui.Field<TreeView>(f, "tvRemote").Nodes.Cast<TreeNode>().Single().Text);
             }
         }
 

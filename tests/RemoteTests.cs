@@ -16,7 +16,9 @@ namespace FreeFTP.Tests
             {
                 Directory.CreateDirectory(Path.Combine(server.Root, "docs"));
                 File.WriteAllText(Path.Combine(server.Root, "a.txt"), "hello");
-                MainForm f = Ui.Show(s => s.Profiles.Add(server.Profile()));
+                string local = Local.NewDir();
+                File.WriteAllText(Path.Combine(local, "here.txt"), "x");
+                MainForm f = Ui.Show(s => { Profile p = server.Profile(); p.LocalDirectory = local; s.Profiles.Add(p); });
 
                 Ui.Connect(f, server);
 
@@ -24,6 +26,9 @@ namespace FreeFTP.Tests
                 Assert.Equal(new[] { "docs" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "docs", "a.txt" }, Remote.Names(f));
                 Assert.Equal("Connected", Ui.Field<ToolStripStatusLabel>(f, "tslStatus").Text);
+                // the profile's local folder is opened in the local pane
+                Assert.Equal(local, Ui.Field<TreeView>(f, "tvLocal").SelectedNode.Name);
+                Assert.Equal(new[] { "here.txt" }, Local.Names(f));
             }
         }
 
