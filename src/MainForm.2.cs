@@ -414,7 +414,7 @@ namespace Starksoft.FreeFTP
 
 
             // no error occured on upload
-            if (_userAction == UserAction.UploadEdit)
+            if (_userAction == UserAction.UploadEdit && !e.Cancelled)
             {
                 lblEditorStatus.ForeColor = Color.Green;
                 lblEditorStatus.Text = "Saved";
@@ -476,7 +476,7 @@ namespace Starksoft.FreeFTP
                             e.BytesTransferred.ToString(), e.KilobytesPerSecond.ToString()), 
                         Color.DarkCyan});
 
-                tslTransferProgress.Text = string.Empty;
+                ssMain.Invoke(new MethodInvoker(delegate { tslTransferProgress.Text = string.Empty; }));
             }
         }
 
@@ -753,19 +753,15 @@ namespace Starksoft.FreeFTP
 					// clear change the directory
 					_ftp.ChangeDirectory(path);
 				}
-				catch // catch permission denied exception and clear the grid view
+				catch // any refusal (file unavailable, not logged in, ...) clears the grid view
 				{
-                    // we have a file unavailable problem
-                    if (_ftp.LastResponse.Code == FtpResponseCode.RequestedActionNotTakenFileUnavailable)
-                    {
-                        gvRemote.DataSource = null;
+                    gvRemote.DataSource = null;
 
-                        DialogAppend(_ftp, "Failed to change directory.  " + 
-                            _ftp.LastResponse.Text, Color.Red);
+                    DialogAppend(_ftp, "Failed to change directory.  " + 
+                        _ftp.LastResponse.Text, Color.Red);
 
-                        RemoteToggle(true);
-                        return;
-                    }
+                    RemoteToggle(true);
+                    return;
 				}
 
 				// get directory listing

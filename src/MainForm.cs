@@ -1212,12 +1212,12 @@ namespace Starksoft.FreeFTP
 
                 // After an edit, settings are reloaded from storage and the profile is looked up
                 // again under the name the dialog last showed, so a rename in the dialog is
-                // followed.
+                // followed; a profile deleted there leaves the one made here for this connection.
                 if (f.IsUpdated)
                 {
                     SettingsLoad();
                     ProfileLoadDropDownList();
-                    _profile = _settings.Profiles[f.SelectedProfileName];
+                    _profile = _settings.Profiles.ContainsKey(f.SelectedProfileName) ? _settings.Profiles[f.SelectedProfileName] : _profile;
                     tscbProfiles.Text = _profile.Name;
                 }
 

@@ -45,13 +45,20 @@ namespace FreeFTP.Tests
             {
                 File.WriteAllText(Path.Combine(server.Root, "a.txt"), "hello");
                 MainForm f = Ui.Show();
+                ToolStripComboBox site = Ui.Field<ToolStripComboBox>(f, "tscbProfiles");
+                // the new profile deleted in its dialog: the typed host is still tried, on the default port
+                Ui.OnModal = m => { Ui.OnModal = null; Click(m, "Delete"); Click(m, "Close"); };
+                site.Text = "127.0.0.1";
+                Ui.Invoke(f, "tsbtnConnect_Click");
+                Ui.PumpUntil(() => Ui.Field<ToolStripStatusLabel>(f, "tslStatus").Text == "Error", "the default port to refuse");
+                Assert.Empty(Ui.Field<Settings>(f, "_settings").Profiles.Values);
+
                 Ui.OnModal = m =>
                 {
                     Ui.Field<TextBox>(m, "_tbName").Text = server.Name;
                     Ui.Field<TextBox>(m, "_tbPort").Text = server.Port.ToString();
                     Click(m, "Connect");
                 };
-                ToolStripComboBox site = Ui.Field<ToolStripComboBox>(f, "tscbProfiles");
                 site.Text = "127.0.0.1";
                 Ui.Field<ToolStripTextBox>(f, "tstbUserName").Text = server.User;
                 Ui.Field<ToolStripTextBox>(f, "tstbPassword").Text = server.Password;

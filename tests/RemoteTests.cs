@@ -29,6 +29,13 @@ namespace FreeFTP.Tests
                 // the profile's local folder is opened in the local pane
                 Assert.Equal(local, Ui.Field<TreeView>(f, "tvLocal").SelectedNode.Name);
                 Assert.Equal(new[] { "here.txt" }, Local.Names(f));
+
+                // a folder the server refuses to enter (here: not logged in after REIN) empties the grid and says why
+                Ui.Field<FtpClient>(f, "_ftp").Quote("REIN");
+                Ui.Field<TreeView>(f, "tvRemote").SelectedNode = root.Nodes[0];
+                Ui.PumpUntil(() => Remote.Idle(f), "the refused folder");
+                Assert.Null(Ui.Field<DataGridView>(f, "gvRemote").DataSource);
+                Assert.Contains("Failed to change directory.  Log in with USER and PASS first.", Ui.Field<RichTextBox>(f, "rtbDialog").Text);
             }
         }
 
