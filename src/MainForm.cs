@@ -570,7 +570,7 @@ namespace Starksoft.FreeFTP
             // Local tree node names hold full paths, and drive nodes hold the root name such as
             // "C:\", so the name can be used directly as a directory.
             DirectoryInfo dir = new DirectoryInfo(node.Name);
-            LocalLocalTreeView(node, dir);
+            LocalLoadTreeView(node, dir);
             LocalLoadGridView(dir);
 
             node.Expand();
@@ -616,7 +616,7 @@ namespace Starksoft.FreeFTP
             }
         }
 
-        private void LocalLocalTreeView(TreeNode node, DirectoryInfo dir)
+        private void LocalLoadTreeView(TreeNode node, DirectoryInfo dir)
         {
             tvLocal.SelectedNode = node;
 
