@@ -576,7 +576,7 @@ namespace Starksoft.FreeFTP
             {
                 this.tslTransferProgress.Text = String.Format(
                     "{0} {1} transferred at {2} Kb/sec; elapsed time {3}:{4}:{5}",
-                    ((float)((float)_bytesTransferred * 1f / unitNumber)).ToString(
+                    ((float)_bytesTransferred / unitNumber).ToString(
                     "#.##"), displayNote,
                         bytesPerSecond / UNIT_KILOBYTE,
                             elapsedTime.Hours.ToString("0#"),
@@ -910,21 +910,18 @@ namespace Starksoft.FreeFTP
         private string RemoteGetPath(DataGridViewRow row)
         {
             string name = (string)row.Cells[0].Value;
-            string filename;
             string path;
 
             // A name containing "/" is used as an absolute path as it stands. Otherwise it is
             // joined to the current remote folder.
             if (name.IndexOf("/") > -1)
             {
-                filename = name.Substring(name.LastIndexOf("/") + 1);
                 path = name;
             }
             else
             {
-                filename = name;
                 path = RemoteGetNodePath(_curRemoteNode) + "/" +
-                    filename;
+                    name;
             }
 
             return path;
